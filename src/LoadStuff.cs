@@ -471,7 +471,9 @@ namespace TeemoRunner
 			}
 
 			if (DoneTimer == true) {
-				BackGroundMusic.Start ();
+				// No music once the lives are gone: the game-over screen stopped it for good.
+				if (ScoreStuff.lives > 0)
+					BackGroundMusic.Start ();
 				WhitePen.TextSize = (int)DisplayWidth / 16;
 			}
 		}
