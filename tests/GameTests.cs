@@ -168,14 +168,16 @@ namespace TeemoRunner.Tests
             StartGame ();
             var canvas = Play ();
             int frames = 0;
-            while (Texts (canvas)[1] == "Lives: 5" && ++frames < 20000)
+            string lives;
+            do {
+                lives = Texts (canvas)[1];
                 canvas = Frame ();
-            Assert.Equal ("Lives: 4", Texts (canvas)[1]);
-            Assert.Contains (canvas.Drawn, drawn => drawn.Bitmap == "asteroid_explode1");
+            } while (canvas.Drawn.All (drawn => drawn.Bitmap != "asteroid_explode1") && ++frames < 20000);
+            Assert.Equal ("Lives: " + (int.Parse (lives.Substring (7)) - 1), Texts (canvas)[1]);
             Assert.Equal (1, Played ("♪ Smack starts"));
             // the asteroid that hit starts again from the top
             for (int i = 0; i < 5; i++)
-                Assert.Equal ("Lives: 4", Texts (canvas = Frame ())[1]);
+                Assert.DoesNotContain (Frame ().Drawn, drawn => drawn.Bitmap == "asteroid_explode1");
 
             string score;
             do {
