@@ -243,6 +243,8 @@ namespace TeemoRunner
 		{
 			sensor_manager.UnregisterListener (this);
 			BackGroundMusic.Stop ();
+			// a stopped player must be prepared again before CheckState can start it on resume
+			BackGroundMusic.Prepare ();
 		}
 
 
@@ -341,7 +343,8 @@ namespace TeemoRunner
 		void DrawCharacter(Canvas canvas)
 		{
 			// compute how long it has been since the last event and current sensor readings
-			long t = sensor_timestamp + (System.DateTime.Now.Ticks - cpu_timestamp);
+			// sensor time is in nanoseconds, a tick is 100 of them
+			long t = sensor_timestamp + (System.DateTime.Now.Ticks - cpu_timestamp) * 100;
 
 			// we update the simulation here.
 			particles.Update (sensor_values.X / 4, 0, t);

@@ -144,6 +144,16 @@ namespace TeemoRunner.Tests
             Steer (1000, 0);
             Assert.Equal (0, Steer (1000, 0));
             Assert.InRange (CharacterX (Frame (1000)), -1, 0);
+
+            // frames drawn between readings step by the time since the last one
+            Steer (-8, 0);
+            var from = CharacterX (Frame (-8));
+            Canvas canvas = null;
+            for (int i = 0; i < 10; i++) {
+                Thread.Sleep (16);
+                canvas = Draw ();
+            }
+            Assert.InRange (CharacterX (canvas) - from, 30, 1200);
         }
 
         [Fact]

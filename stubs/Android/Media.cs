@@ -1,6 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Media's MediaPlayer. The resources are
 // silent placeholders, so the speaker is one printed line when a sound starts or stops; sounds
-// don't end by themselves.
+// don't end by themselves. As on a device, a stopped player starts again only once prepared.
 using System;
 using Android.Content;
 
@@ -17,6 +17,8 @@ namespace Android.Media
         }
 
         public bool IsPlaying { get; private set; }
+
+        bool stopped;
 
         /// <summary>
         /// A player for the raw resource, or null when the app ships no such file.
@@ -35,14 +37,22 @@ namespace Android.Media
 
         public void Start ()
         {
+            if (stopped)
+                throw new InvalidOperationException (name + " was stopped: Prepare it before Start");
             if (!IsPlaying) {
                 IsPlaying = true;
                 Console.WriteLine ("♪ " + name + " starts");
             }
         }
 
+        public void Prepare ()
+        {
+            stopped = false;
+        }
+
         public void Stop ()
         {
+            stopped = true;
             if (IsPlaying) {
                 IsPlaying = false;
                 Console.WriteLine ("♪ " + name + " stops");
