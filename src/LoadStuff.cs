@@ -261,8 +261,8 @@ namespace TeemoRunner
 			// character size, the distance the particle may move either way from origin. At 1280
 			// px and 12598 px/m: (0.1016 - 0.01) / 2 is about 0.046 m.
 			origin.Set ((w - character[0].Width) * 0.5f, (h - character [0].Height) * 0.5f);
-			Bounds.X = (w / (float)meters_to_pixels_x - Character_Size) * 0.5f;
-			Bounds.Y = (h / (float)meters_to_pixels_y - Character_Size) * 0.5f;
+			Bounds.X = (w / meters_to_pixels_x - Character_Size) * 0.5f;
+			Bounds.Y = (h / meters_to_pixels_y - Character_Size) * 0.5f;
 		}
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace TeemoRunner
 			CheckState ();
 			if (DoneTimer == false) {
 				canvas.DrawBitmap (InstructionPage, 0, 0, null);
-				canvas.DrawText (_countSeconds.ToString (), (float)DisplayWidth/ 4f, (float)DisplayHeight - (float)(DisplayHeight / 10f), WhitePen);
+				canvas.DrawText (_countSeconds.ToString (), DisplayWidth/ 4f, DisplayHeight - DisplayHeight / 10f, WhitePen);
 			} else {
 				if (ScoreStuff.lives > 0) {
 					// GameOver is re-armed on every live frame so the block below runs once, on
@@ -286,8 +286,8 @@ namespace TeemoRunner
 					DrawCharacter (canvas);
 					DrawPowerups (canvas);
 					DrawProjectives (canvas);
-					canvas.DrawText ("Score: " + ScoreStuff.score.ToString (), (float)(DisplayWidth / 12f), (float)DisplayHeight / 8, WhitePen);
-					canvas.DrawText ("Lives: " + ScoreStuff.lives.ToString (), (float)(DisplayWidth / 12f), (float)DisplayHeight / 12, WhitePen);
+					canvas.DrawText ("Score: " + ScoreStuff.score.ToString (), DisplayWidth / 12f, DisplayHeight / 8, WhitePen);
+					canvas.DrawText ("Lives: " + ScoreStuff.lives.ToString (), DisplayWidth / 12f, DisplayHeight / 12, WhitePen);
 				} 
 
 				// A separate check rather than an else, so a frame in which the last life is lost
@@ -304,7 +304,7 @@ namespace TeemoRunner
 					// CheckState shrinks the text to a sixteenth of the width before this on every
 					// frame, so the size is set back here each frame.
 					WhitePen.TextSize = (int)DisplayWidth / 10;
-					canvas.DrawText ("Score: " + ScoreStuff.score.ToString (), (float)DisplayWidth / 4f, (float)DisplayHeight - (float)(DisplayHeight / 4f), WhitePen);
+					canvas.DrawText ("Score: " + ScoreStuff.score.ToString (), DisplayWidth / 4f, DisplayHeight - DisplayHeight / 4f, WhitePen);
 				}
 			}
 
