@@ -681,14 +681,13 @@ namespace TeemoRunner
 		void UpdatePositions(float sx, float sy, long timestamp)
 
 		{
-			long t = timestamp;
 			// The first call only stores the time and the second only the step length; physics
 			// starts on the third call, when a previous step exists for dTC. Timestamps are in
 			// nanoseconds, so 16000000 becomes 0.016 s.
 			if (last_t != 0) 
 			{
 				// the change in time between each event
-				float dT = (t - last_t) * (1.0f / 1000000000.0f);
+				float dT = (timestamp - last_t) * (1.0f / 1000000000.0f);
 				if (last_delta_t != 0) {
 					// Ratio of this step to the last one, for the time-corrected step: 0.016 s
 					// after a 0.020 s step gives 0.8.
@@ -697,7 +696,7 @@ namespace TeemoRunner
 				}
 				last_delta_t = dT;
 			}
-			last_t = t;
+			last_t = timestamp;
 		}
 
 		/// <summary>
