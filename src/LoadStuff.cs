@@ -523,10 +523,10 @@ namespace TeemoRunner
 		void LoadBitmaps()
 		{
 			//integer variable to determine the width/height of the bitmap image passed in
-			int ratationWidth = (int)(Character_Size * meters_to_pixels_x + 2);
+			int spriteWidth = (int)(Character_Size * meters_to_pixels_x + 2);
 			// Sprite size in pixels is Character_Size meters plus 2. At 12598 px/m: 0.01 x 12598 +
 			// 2 is about 127.98, truncated to 127.
-			int ratationHeight = (int) (Character_Size * meters_to_pixels_y + 2);
+			int spriteHeight = (int) (Character_Size * meters_to_pixels_y + 2);
 
 
 			// Load the 'bitmaps', scaled to the size of the screen
@@ -541,18 +541,18 @@ namespace TeemoRunner
 			gameoverscreen = Bitmap.CreateScaledBitmap (GGEasy, (int)DisplayWidth, (int)DisplayHeight, true);
 
 			Bitmap CherryAgain = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Cherry);
-			CherryUP = Bitmap.CreateScaledBitmap (CherryAgain, ratationWidth, ratationHeight, true);
+			CherryUP = Bitmap.CreateScaledBitmap (CherryAgain, spriteWidth, spriteHeight, true);
 			// Load the 'bitmaps', scaled to the size of the screen
 			Bitmap instructionImage = BitmapFactory.DecodeResource(Resources,Resource.Drawable.Instruction);
 			InstructionPage = Bitmap.CreateScaledBitmap(instructionImage, (int)DisplayWidth, (int)DisplayHeight, true);
 
 			//loading in the Bad Shroom
 			Bitmap shroomentry = BitmapFactory.DecodeResource(Resources, Resource.Drawable.BadShroom);
-			BadMushroom = Bitmap.CreateScaledBitmap(shroomentry, ratationWidth, ratationHeight, true);
+			BadMushroom = Bitmap.CreateScaledBitmap(shroomentry, spriteWidth, spriteHeight, true);
 
 			//Loadin in the Good Shroom
 			Bitmap Nicemushy = BitmapFactory.DecodeResource(Resources, Resource.Drawable.GoodShroom);
-			GoodMushroom = Bitmap.CreateScaledBitmap (Nicemushy, ratationWidth, ratationHeight, true);
+			GoodMushroom = Bitmap.CreateScaledBitmap (Nicemushy, spriteWidth, spriteHeight, true);
 
 			//Pull in the main Character Image
 			Bitmap Astro1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Astro1);
@@ -564,44 +564,44 @@ namespace TeemoRunner
 
 			// Six poses, three frames each, played forward then back; 33 entries match the array
 			// length and the wrap at 32.
-			character [0] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
-			character [1] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
-			character [2] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
-			character [3] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [4] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [5] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [6] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [7] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [8] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [9] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [10] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [11] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [12] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [13] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [14] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [15] = Bitmap.CreateScaledBitmap (Astro6, ratationWidth, ratationHeight, true);
-			character [16] = Bitmap.CreateScaledBitmap (Astro6, ratationWidth, ratationHeight, true);
-			character [17] = Bitmap.CreateScaledBitmap (Astro6, ratationWidth, ratationHeight, true);
-			character [18] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [19] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [20] = Bitmap.CreateScaledBitmap (Astro5, ratationWidth, ratationHeight, true);
-			character [21] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [22] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [23] = Bitmap.CreateScaledBitmap (Astro4, ratationWidth, ratationHeight, true);
-			character [24] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [25] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [26] = Bitmap.CreateScaledBitmap (Astro3, ratationWidth, ratationHeight, true);
-			character [27] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [28] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [29] = Bitmap.CreateScaledBitmap (Astro2, ratationWidth, ratationHeight, true);
-			character [30] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
-			character [31] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
-			character [32] = Bitmap.CreateScaledBitmap (Astro1, ratationWidth, ratationHeight, true);
+			character [0] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
+			character [1] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
+			character [2] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
+			character [3] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [4] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [5] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [6] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [7] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [8] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [9] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [10] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [11] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [12] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [13] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [14] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [15] = Bitmap.CreateScaledBitmap (Astro6, spriteWidth, spriteHeight, true);
+			character [16] = Bitmap.CreateScaledBitmap (Astro6, spriteWidth, spriteHeight, true);
+			character [17] = Bitmap.CreateScaledBitmap (Astro6, spriteWidth, spriteHeight, true);
+			character [18] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [19] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [20] = Bitmap.CreateScaledBitmap (Astro5, spriteWidth, spriteHeight, true);
+			character [21] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [22] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [23] = Bitmap.CreateScaledBitmap (Astro4, spriteWidth, spriteHeight, true);
+			character [24] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [25] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [26] = Bitmap.CreateScaledBitmap (Astro3, spriteWidth, spriteHeight, true);
+			character [27] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [28] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [29] = Bitmap.CreateScaledBitmap (Astro2, spriteWidth, spriteHeight, true);
+			character [30] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
+			character [31] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
+			character [32] = Bitmap.CreateScaledBitmap (Astro1, spriteWidth, spriteHeight, true);
 
 			//integer variable to determine the width/height of the bitmap image passed in
-			ratationWidth = (int)(Character_Size*2 * meters_to_pixels_x + 2);
+			spriteWidth = (int)(Character_Size*2 * meters_to_pixels_x + 2);
 			// Asteroids are twice the character size: at 12598 px/m, 253 px against 127.
-			ratationHeight = (int) (Character_Size*2 * meters_to_pixels_y + 2);
+			spriteHeight = (int) (Character_Size*2 * meters_to_pixels_y + 2);
 
 			//variables to bring in images 
 			Bitmap asteroid01 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.asteroid01);
@@ -619,18 +619,18 @@ namespace TeemoRunner
 
 			// Stored in reverse, so the animation index running up from 0 shows asteroid12 down to
 			// asteroid01.
-			mAsteroids [11] = Bitmap.CreateScaledBitmap(asteroid01, ratationWidth, ratationHeight, true);
-			mAsteroids [10] = Bitmap.CreateScaledBitmap(asteroid02, ratationWidth, ratationHeight, true);
-			mAsteroids [9] = Bitmap.CreateScaledBitmap(asteroid03, ratationWidth, ratationHeight, true);
-			mAsteroids [8] = Bitmap.CreateScaledBitmap(asteroid04, ratationWidth, ratationHeight, true);
-			mAsteroids [7] = Bitmap.CreateScaledBitmap(asteroid05, ratationWidth, ratationHeight, true);
-			mAsteroids [6] = Bitmap.CreateScaledBitmap(asteroid06, ratationWidth, ratationHeight, true);
-			mAsteroids [5] = Bitmap.CreateScaledBitmap(asteroid07, ratationWidth, ratationHeight, true);
-			mAsteroids [4] = Bitmap.CreateScaledBitmap(asteroid08, ratationWidth, ratationHeight, true);
-			mAsteroids [3] = Bitmap.CreateScaledBitmap(asteroid09, ratationWidth, ratationHeight, true);
-			mAsteroids [2] = Bitmap.CreateScaledBitmap(asteroid10, ratationWidth, ratationHeight, true);
-			mAsteroids [1] = Bitmap.CreateScaledBitmap(asteroid11, ratationWidth, ratationHeight, true);
-			mAsteroids [0] = Bitmap.CreateScaledBitmap(asteroid12, ratationWidth, ratationHeight, true);
+			mAsteroids [11] = Bitmap.CreateScaledBitmap(asteroid01, spriteWidth, spriteHeight, true);
+			mAsteroids [10] = Bitmap.CreateScaledBitmap(asteroid02, spriteWidth, spriteHeight, true);
+			mAsteroids [9] = Bitmap.CreateScaledBitmap(asteroid03, spriteWidth, spriteHeight, true);
+			mAsteroids [8] = Bitmap.CreateScaledBitmap(asteroid04, spriteWidth, spriteHeight, true);
+			mAsteroids [7] = Bitmap.CreateScaledBitmap(asteroid05, spriteWidth, spriteHeight, true);
+			mAsteroids [6] = Bitmap.CreateScaledBitmap(asteroid06, spriteWidth, spriteHeight, true);
+			mAsteroids [5] = Bitmap.CreateScaledBitmap(asteroid07, spriteWidth, spriteHeight, true);
+			mAsteroids [4] = Bitmap.CreateScaledBitmap(asteroid08, spriteWidth, spriteHeight, true);
+			mAsteroids [3] = Bitmap.CreateScaledBitmap(asteroid09, spriteWidth, spriteHeight, true);
+			mAsteroids [2] = Bitmap.CreateScaledBitmap(asteroid10, spriteWidth, spriteHeight, true);
+			mAsteroids [1] = Bitmap.CreateScaledBitmap(asteroid11, spriteWidth, spriteHeight, true);
+			mAsteroids [0] = Bitmap.CreateScaledBitmap(asteroid12, spriteWidth, spriteHeight, true);
 
 			//variable to bring in images
 			mExplosions [0] = BitmapFactory.DecodeResource(Resources, Resource.Drawable.asteroid_explode1);
